@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class HairGen : MonoBehaviour {
+		[SerializeField]
+		private Mesh sourceMesh;
+}
