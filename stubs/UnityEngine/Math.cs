@@ -12,7 +12,7 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		Vector3(N.Vector3 v) : this(v.X, v.Y, v.Z) {
+		internal Vector3(N.Vector3 v) : this(v.X, v.Y, v.Z) {
 		}
 
 		internal N.Vector3 v => new N.Vector3(x, y, z);
@@ -36,8 +36,6 @@ namespace UnityEngine {
 		public static float Dot(Vector3 a, Vector3 b) => N.Vector3.Dot(a.v, b.v);
 
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.v * b.v);
-
-		internal static Vector3 Rotate(Vector3 a, N.Quaternion q) => new Vector3(N.Vector3.Transform(a.v, q));
 
 		public static implicit operator Vector4(Vector3 a) => new Vector4(a.x, a.y, a.z, 0);
 
@@ -74,7 +72,7 @@ namespace UnityEngine {
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(a.q * b.q);
 
-		public static Vector3 operator *(Quaternion rotation, Vector3 point) => Vector3.Rotate(point, rotation.q);
+		public static Vector3 operator *(Quaternion rotation, Vector3 point) => new Vector3(N.Vector3.Transform(point.v, rotation.q));
 	}
 
 	public struct Color {
