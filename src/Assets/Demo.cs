@@ -24,8 +24,8 @@ public class Demo : MonoBehaviour
             jmlLogo.SetActive(true);
             symbolObj.SetActive(false);
             DoBlink(t, 1);
-            var aaa = Mathf.Repeat(t, 60.0f / 45.0f) < 60.0 / (1.5f * 60.0f);
-            if (aaa)
+            var showTxt1 = Mathf.Repeat(t, 60.0f / 45.0f) < 60.0 / (1.5f * 60.0f);
+            if (showTxt1)
             {
                 txt1.SetActive(true);
                 txt2.SetActive(false);
@@ -78,19 +78,19 @@ public class Demo : MonoBehaviour
     // mul on alkeisiskuformaatin kertoja
     private void DoBlink(float t, float mul)
     {
-        var aaa = Mathf.Repeat(t, 120.0f / (180.0f * mul)) < 60.0 / (180.0f * mul);
-        Color jee = new Color(1.0f, 0.0f, 0.0f, 1.0f);
-        Color kek = new Color(0.0f, 0.0f, 0.0f, 1.0f);
+        var redBackground = Mathf.Repeat(t, 120.0f / (180.0f * mul)) < 60.0 / (180.0f * mul);
+        Color red = new Color(1.0f, 0.0f, 0.0f, 1.0f);
+        Color black = new Color(0.0f, 0.0f, 0.0f, 1.0f);
 
-        if (aaa)
+        if (redBackground)
         {
-            camera.backgroundColor = jee;
-            mat.SetColor("_EmissionColor", kek);
+            camera.backgroundColor = red;
+            mat.SetColor("_EmissionColor", black);
         }
         else
         {
-            camera.backgroundColor = kek;
-            mat.SetColor("_EmissionColor", jee);
+            camera.backgroundColor = black;
+            mat.SetColor("_EmissionColor", red);
         }
     }
 }
