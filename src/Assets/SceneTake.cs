@@ -54,24 +54,24 @@ public class SceneTake : MonoBehaviour
 	}
 
 	public void LoadTransform(SavedScene orientation) {
-		foreach (var transform in orientation.Orientations) {
-			RestoreSavedTransform(transform);
+		foreach (var savedTransform in orientation.Orientations) {
+			RestoreSavedTransform(savedTransform);
 		}
-		foreach (var camera in orientation.Cameras) {
-			RestoreSavedCamera(camera);
+		foreach (var savedCamera in orientation.Cameras) {
+			RestoreSavedCamera(savedCamera);
 		}
 	}
 
-	private static SavedCamera CreateSavedCamera(Camera tf) {
-		SavedCamera st = new SavedCamera();
-		st.camera = tf;
-		st.fov = tf.fieldOfView;
-		return st;
+	private static SavedCamera CreateSavedCamera(Camera cam) {
+		SavedCamera sc = new SavedCamera();
+		sc.camera = cam;
+		sc.fov = cam.fieldOfView;
+		return sc;
 	}
 
-	private static void RestoreSavedCamera(SavedCamera st) {
-		if (st.camera != null) {
-			st.camera.fieldOfView = st.fov;
+	private static void RestoreSavedCamera(SavedCamera sc) {
+		if (sc.camera != null) {
+			sc.camera.fieldOfView = sc.fov;
 		}
 	}
 
