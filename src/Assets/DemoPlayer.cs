@@ -70,15 +70,15 @@ public class DemoPlayer : MonoBehaviour {
 			}
 		}
 
-		var timelineEvents = GatherTimelineEventsForTimePeriod(prev_t, t);
+		var occurrences = GatherTimelineEventsForTimePeriod(prev_t, t);
 		prev_t = t;
 
-		foreach (var timelineEvent in timelineEvents) {
-			if (timelineEvent.type == TimelineEventOccurrenceType.BEGIN && !activeTimelineEvents.Contains(timelineEvent.ev)) {
-				timelineEvent.ev.Take.Setup();
-				ActivateEvent(timelineEvent.ev);
-			} else if (timelineEvent.type == TimelineEventOccurrenceType.END) {
-				InactivateEvent(timelineEvent.ev);
+		foreach (var occurrence in occurrences) {
+			if (occurrence.type == TimelineEventOccurrenceType.BEGIN && !activeTimelineEvents.Contains(occurrence.ev)) {
+				occurrence.ev.Take.Setup();
+				ActivateEvent(occurrence.ev);
+			} else if (occurrence.type == TimelineEventOccurrenceType.END) {
+				InactivateEvent(occurrence.ev);
 			}
 		}
 
@@ -110,10 +110,10 @@ public class DemoPlayer : MonoBehaviour {
 	}
 
 	private TimelineEventOccurrence[] GatherTimelineEventsForTimePeriod(float t0, float t1) {
-		List<TimelineEventOccurrence> timelineEvents = new List<TimelineEventOccurrence>();
+		List<TimelineEventOccurrence> occurrences = new List<TimelineEventOccurrence>();
 		foreach (var timelineEvent in this.Timeline.Events) {
 			if (timelineEvent.StartTime >= t0 && timelineEvent.StartTime <= t1) {
-				timelineEvents.Add(new TimelineEventOccurrence {
+				occurrences.Add(new TimelineEventOccurrence {
 					ev = timelineEvent,
 					type = TimelineEventOccurrenceType.BEGIN,
 					t = timelineEvent.StartTime,
@@ -121,7 +121,7 @@ public class DemoPlayer : MonoBehaviour {
 			}
 
 			if (timelineEvent.EndTime >= t0 && timelineEvent.EndTime <= t1) {
-				timelineEvents.Add(new TimelineEventOccurrence {
+				occurrences.Add(new TimelineEventOccurrence {
 					ev = timelineEvent,
 					type = TimelineEventOccurrenceType.END,
 					t = timelineEvent.EndTime,
@@ -129,7 +129,7 @@ public class DemoPlayer : MonoBehaviour {
 			}
 		}
 
-		timelineEvents.Sort((a, b) => {
+		occurrences.Sort((a, b) => {
 			if (a.t != b.t) {
 				return a.t.CompareTo(b.t);
 			} 
@@ -145,6 +145,6 @@ public class DemoPlayer : MonoBehaviour {
 			return 0;
 		});
 
-		return timelineEvents.ToArray();
+		return occurrences.ToArray();
 	}
 }
