@@ -56,7 +56,7 @@ public class MeshPointPicker {
 		var e01 = v1 - v0;
 		var e02 = v2 - v0;
 
-		var p = (Vector3)(v0 + e01 * (float)rnd.NextDouble() + e02 * (float)rnd.NextDouble());
+		var p = v0 + e01 * (float)rnd.NextDouble() + e02 * (float)rnd.NextDouble();
 
 		var ne0 = v2 - v1;
 		var ne1 = p - v1;
