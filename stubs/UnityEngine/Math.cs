@@ -68,7 +68,7 @@ namespace UnityEngine {
 
 		public static Quaternion Inverse(Quaternion rotation) => new Quaternion(N.Quaternion.Inverse(rotation.q));
 
-		public static Quaternion LookRotation(Vector3 forward) => new Quaternion(N.Quaternion.CreateFromRotationMatrix(N.Matrix4x4.CreateWorld(N.Vector3.Zero, -forward.v, forward.x == 0 && forward.z == 0 ? N.Vector3.UnitZ : N.Vector3.UnitY)));
+		public static Quaternion LookRotation(Vector3 forward) => new Quaternion(N.Quaternion.CreateFromRotationMatrix(N.Matrix4x4.CreateWorld(N.Vector3.Zero, -forward.v, forward.x == 0 && forward.z == 0 ? N.Vector3.UnitX : N.Vector3.UnitY)));
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(a.q * b.q);
 
